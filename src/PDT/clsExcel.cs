@@ -49,7 +49,7 @@ namespace PDT
 
                 m_workSheet = (_Worksheet) m_workBook.Worksheets[sheetIndex];
 
-                m_workSheet.Range[cell, Type.Missing].Value = value;
+                m_workSheet[cell, Type.Missing].Value = value;
             }
             catch (Exception)
             {
@@ -62,7 +62,7 @@ namespace PDT
             {
                 m_workSheet = (_Worksheet) m_workBook.Worksheets[sheetIndex];
 
-                m_workSheet.Range[Col_Row, Type.Missing].Value = value;
+                m_workSheet[Col_Row, Type.Missing].Value = value;
             }
             catch (Exception)
             {
@@ -89,7 +89,7 @@ namespace PDT
 
                 // Resize makes the target exactly value.Length rows tall, so it matches the array.
                 // An empty array gives a zero-row resize, which throws and is swallowed.
-                m_workSheet.Range[Col_Row, Type.Missing].Resize[value.Length, 1].Value[m_objOpt] = o;
+                m_workSheet[Col_Row, Type.Missing].Resize[value.Length, 1].Value[m_objOpt] = o;
             }
             catch (Exception)
             {
@@ -112,7 +112,7 @@ namespace PDT
                 }
                m_workSheet = (_Worksheet) m_workBook.Worksheets[sheetIndex];
 
-               m_workSheet.Range[cell, Type.Missing].Resize[value.Length, 1].Value[m_objOpt] = o;
+               m_workSheet[cell, Type.Missing].Resize[value.Length, 1].Value[m_objOpt] = o;
             }
             catch (Exception)
             {
@@ -135,7 +135,7 @@ namespace PDT
 
                 // Text is the value as Excel displays it, including number formatting. Compare
                 // ReadCellValue, which returns the underlying value.
-                strCellText = (m_workSheet.Range[cell, Type.Missing].Text).ToString();
+                strCellText = (m_workSheet[cell, Type.Missing].Text).ToString();
             }
             catch (Exception)
             {
@@ -152,7 +152,7 @@ namespace PDT
             {
                 m_workSheet = (_Worksheet)m_workBook.Worksheets[sheetIndex];
 
-                strCellText = (m_workSheet.Range[Col_Row, Type.Missing].Text).ToString();
+                strCellText = (m_workSheet[Col_Row, Type.Missing].Text).ToString();
             }
             catch (Exception)
             {
@@ -336,7 +336,7 @@ namespace PDT
                 m_workSheet = (_Worksheet) m_workBook.Worksheets[sheetIndex];
 
                 //range value might be stored as type other then string so we convert it to a string
-                strCellVal = (m_workSheet.Range[Col_Row, Type.Missing].Value[Type.Missing]).ToString();
+                strCellVal = (m_workSheet[Col_Row, Type.Missing].Value[Type.Missing]).ToString();
             }
             catch (Exception)
             {
@@ -359,7 +359,7 @@ namespace PDT
                 m_workSheet = (_Worksheet) m_workBook.Worksheets[sheetIndex];
 
                 //range value might be stored as type other then string so we convert it to a string
-                strCellVal = (m_workSheet.Range[cell, Type.Missing].Value[Type.Missing]).ToString();
+                strCellVal = (m_workSheet[cell, Type.Missing].Value[Type.Missing]).ToString();
             }
             catch (Exception)
             {
@@ -577,7 +577,7 @@ namespace PDT
 
             m_workSheet = (_Worksheet)m_workBook.Worksheets[sheetIndex];
 
-            Range cr = (Range) m_workSheet.Range[Col_Row, Type.Missing];
+            Range cr = (Range) m_workSheet[Col_Row, Type.Missing];
 
             fLeft = (float) cr.Left;
             fTop = (float) cr.Top;
@@ -595,7 +595,7 @@ namespace PDT
 
             m_workSheet = (_Worksheet)m_workBook.Worksheets[sheetIndex];
 
-            Range cr = (Range)m_workSheet.Range[Col_Row, Type.Missing];
+            Range cr = (Range)m_workSheet[Col_Row, Type.Missing];
 
             fLeft = (float)cr.Left;
             fTop = (float)cr.Top;
@@ -728,7 +728,7 @@ namespace PDT
                 // while o has none.
                 Range rEnd = m_workSheet.Cells[Row + data.Length - 1, Col];
 
-                m_workSheet.Range[rStart, rEnd].Value2 = o;
+                m_workSheet[rStart, rEnd].Value2 = o;
             }
             catch (Exception)
             {
@@ -754,8 +754,8 @@ namespace PDT
                 Range c1 = (Range) m_workSheet.Cells[insertRow, insertCol];
                 Range c2 = (Range) m_workSheet.Cells[insertRow, insertCol];
 
-                double top = m_workSheet.Range[c1,c2].Top;
-                double left = m_workSheet.Range[c1, c2].Left;
+                double top = m_workSheet[c1,c2].Top;
+                double left = m_workSheet[c1, c2].Left;
 
                 Chart xchart = (m_workSheet.ChartObjects() as ChartObjects).Add(left, top, 385, 250).Chart;
 
@@ -767,7 +767,7 @@ namespace PDT
 
                 //chart source
 
-                Range cc = m_workSheet.Range[c1, c2] as Range;
+                Range cc = m_workSheet[c1, c2] as Range;
 
                 xchart.SetSourceData(cc, Type.Missing);
 
@@ -792,7 +792,7 @@ namespace PDT
                 //time series range
                 c1 = (Range) m_workSheet.Cells[timeRow, timeCol];
                 c2 = (Range) m_workSheet.Cells[(timeRow+4095), timeCol];
-                cc = m_workSheet.Range[c1,c2];
+                cc = m_workSheet[c1,c2];
 
                 oRange.XValues = cc;
 

@@ -1,0 +1,42 @@
+using System;
+using Xunit;
+
+namespace PDT.Tests
+{
+    public class ErrorUtilExcelTests
+    {
+        [Fact]
+        public void ErrorToStringGivesTheLogLine()
+        {
+            clsError error = new clsError(enumSource.Script, enumLevel.Information, "Bad value", "line 4");
+            error.timeStamp = new DateTime(2026, 1, 2, 10, 15, 32, 250);
+            // Every level but Warning prints as Error.
+            Assert.Equal("10:15:32.250, Error, Script, Bad value, line 4", error.ToString());
+
+            error.level = enumLevel.Warning;
+            Assert.StartsWith("10:15:32.250, Warning, Script", error.ToString());
+        }
+
+        [Fact]
+        public void DeepCopyCopiesTheWholeObject()
+        {
+            clsMeasurements meas = new clsMeasurements(enumScopelessChnSel.Ch4, enumScopelessSignalType.Voltage,
+                "VCCDU", enumScopelessMeasurement.Frequency);
+            meas.ResultsStr = "1\t2";
+
+            clsMeasurements copy = clsUtil.DeepCopy(meas);
+
+            Assert.Equal(meas.ToString(), copy.ToString());
+            Assert.NotSame(meas.Results, copy.Results);
+        }
+
+        [Fact]
+        public void IncrementLetterCountsInBase26()
+        {
+            Assert.Equal("ac", clsExcel.IncrementLetter("ab"));
+            Assert.Equal("ba", clsExcel.IncrementLetter("az"));
+            Assert.Equal("aaa", clsExcel.IncrementLetter("zz"));
+            Assert.Equal("a", clsExcel.IncrementLetter(null));
+        }
+    }
+}
