@@ -18,6 +18,14 @@ namespace PDT.Tests
         }
 
         [Fact]
+        public void ErrorToStringPadsMillisecondsToThreeDigits()
+        {
+            clsError error = new clsError();
+            error.timeStamp = new DateTime(2026, 1, 2, 10, 15, 32, 5);
+            Assert.StartsWith("10:15:32.005, Warning, Driver", error.ToString());
+        }
+
+        [Fact]
         public void DeepCopyCopiesTheWholeObject()
         {
             clsMeasurements meas = new clsMeasurements(enumScopelessChnSel.Ch4, enumScopelessSignalType.Voltage,

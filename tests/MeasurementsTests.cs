@@ -42,5 +42,15 @@ namespace PDT.Tests
             meas.ResultsStr = "0.1\t0.2";
             Assert.Equal("Ch3\tVCCGT\tCurrent\tStdDev\t0.1\t0.2", meas.ToString());
         }
+
+        [Fact]
+        public void ToStringNamesMinMaxAndSampleAfterAlert()
+        {
+            clsMeasurements meas = new clsMeasurements();
+            meas.Meas = enumScopelessMeasurement.MinMax;
+            Assert.Equal("Ch1\tVCCCORE\tVoltage\tMinMax\t", meas.ToString());
+            meas.Meas = enumScopelessMeasurement.SampleAfterAlert;
+            Assert.Equal("Ch1\tVCCCORE\tVoltage\tSampleAfterAlert\t", meas.ToString());
+        }
     }
 }

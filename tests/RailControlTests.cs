@@ -42,6 +42,8 @@ namespace PDT.Tests
         {
             Assert.Equal(enumTestMode.SVDC, clsRailControl.ConvertTestModeStringToEnum("SvDc"));
             Assert.Equal(enumTestMode.DVSC, clsRailControl.ConvertTestModeStringToEnum("dvsc"));
+            Assert.Equal(enumTestMode.DVDC, clsRailControl.ConvertTestModeStringToEnum("DVDC"));
+            Assert.Equal(enumTestMode.DVDC, clsRailControl.ConvertTestModeStringToEnum("dvdc"));
             Assert.Equal(enumTestMode.SVSC, clsRailControl.ConvertTestModeStringToEnum("bogus"));
             Assert.Equal(enumTestMode.SVSC, clsRailControl.ConvertTestModeStringToEnum(null));
 

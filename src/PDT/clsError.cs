@@ -65,9 +65,9 @@ namespace PDT
         #endregion Constructor
 
         /// <summary>
-        /// Every level other than Warning prints as "Error". Milliseconds are not zero-padded, so 5
-        /// ms prints as ".5", which looks like 500 ms. Fields are joined by ", ", so commas inside
-        /// summary or details make the line ambiguous to split.
+        /// Every level other than Warning prints as "Error". Milliseconds are written as three
+        /// digits, so 5 ms prints as ".005". Fields are joined by ", ", so commas inside summary or
+        /// details make the line ambiguous to split.
         /// </summary>
         public override string ToString()
         {
@@ -80,7 +80,7 @@ namespace PDT
             {
                 strLevel = "Error";
             }
-            return timeStamp.ToString("HH:mm:ss") + "." + timeStamp.Millisecond.ToString() + ", " + strLevel + ", " + source.ToString() + ", " + summary + ", " + details;
+            return timeStamp.ToString("HH:mm:ss") + "." + timeStamp.Millisecond.ToString("000") + ", " + strLevel + ", " + source.ToString() + ", " + summary + ", " + details;
         }
     }
 }

@@ -125,8 +125,7 @@ namespace PDT
         }
 
         /// <summary>
-        /// Tab-separated row of channel, rail, signal type, measurement key and results. MinMax and
-        /// SampleAfterAlert have no case here and print as "StateLevelHighLow".
+        /// Tab-separated row of channel, rail, signal type, measurement key and results.
         /// </summary>
         public override string ToString()
         {
@@ -139,12 +138,14 @@ namespace PDT
                 case enumScopelessMeasurement.StdDev: strMeas = "StdDev"; break;
                 case enumScopelessMeasurement.RiseFallTime: strMeas = "RiseFallTime"; break;
                 case enumScopelessMeasurement.Amplitude: strMeas = "Amplitude"; break;
+                case enumScopelessMeasurement.MinMax: strMeas = "MinMax"; break;
                 case enumScopelessMeasurement.DutyCycle: strMeas = "DutyCycle"; break;
                 case enumScopelessMeasurement.Frequency: strMeas = "Frequency"; break;
                 case enumScopelessMeasurement.CSOAlert: strMeas = "CSOAlert"; break;
                 case enumScopelessMeasurement.EpodData: strMeas = "EpodData"; break;
                 case enumScopelessMeasurement.Cursor1: strMeas = "Cursor1"; break;
                 case enumScopelessMeasurement.Cursor2: strMeas = "Cursor2"; break;
+                case enumScopelessMeasurement.SampleAfterAlert: strMeas = "SampleAfterAlert"; break;
             }
 
             string outputString = Channel.ToString() + "\t" + Rail + "\t" + SignalType.ToString() + "\t" + strMeas +

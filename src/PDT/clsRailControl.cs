@@ -184,6 +184,7 @@ namespace PDT
                     case "svsc": eMode = enumTestMode.SVSC; break;
                     case "svdc": eMode = enumTestMode.SVDC; break;
                     case "dvsc": eMode = enumTestMode.DVSC; break;
+                    case "dvdc": eMode = enumTestMode.DVDC; break;
                 }
             }
             catch { }
