@@ -66,16 +66,12 @@ namespace PDT.Tests
         }
 
         [Fact]
-        public void ReplaceHostRootMovesEveryStoredPath()
+        public void DefaultsLoadFromTheShippedFileAndTheirPathsMove()
         {
-            hostSettings state = new hostSettings();
-            state.Main = new hostSettings.clsMain { BaseDir = @"C:\PDT", QuickSaveDir = @"C:\PDT\Quick", SettingsDir = @"C:\PDT\Settings" };
-            state.Options = new hostSettings.clsOptions { LogFileName = @"C:\PDT\log.txt" };
-            state.Apps = new hostSettings.clsApps
-            {
-                ScriptDir = @"C:\PDT\Scripts", ScriptLogFileName = @"C:\PDT\Scripts\log.txt", VectorsDir = @"C:\PDT\Vectors",
-                ThreeDDir = @"C:\PDT\3D", ThreeDLogFileName = @"C:\PDT\3D\log.txt", FDIMDir = @"C:\PDT\FDIM", FDIMLogFileName = @"C:\PDT\FDIM\log.txt"
-            };
+            hostSettings state;
+            hostSettings.LoadStateDefaults(out state);
+            Assert.Equal(new string[] { "VCCCORE", "VCCGT", "VCCSA", "VCCDU" },
+                Array.ConvertAll(state.Tabs, tab => tab.RailControls.VoltageRail));
 
             state.replaceHostRoot(@"C:\PDT", "/opt/pdt");
 
@@ -83,7 +79,7 @@ namespace PDT.Tests
                 state.Apps.ScriptDir, state.Apps.ScriptLogFileName, state.Apps.VectorsDir, state.Apps.ThreeDDir,
                 state.Apps.ThreeDLogFileName, state.Apps.FDIMDir, state.Apps.FDIMLogFileName },
                 path => Assert.StartsWith("/opt/pdt", path));
-            Assert.Equal(@"/opt/pdt\FDIM\log.txt", state.Apps.FDIMLogFileName);
+            Assert.Equal(@"/opt/pdt\Logs\FDIM.log", state.Apps.FDIMLogFileName);
         }
     }
 }
