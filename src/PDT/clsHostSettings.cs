@@ -506,6 +506,7 @@ namespace PDT
         public static bool SaveState(hostSettings newState, string statePath)
         {
             bool foundSave = false;
+            FileStream fileWriter = null;
             try
             {
                 XmlSerializer ser = new XmlSerializer(typeof(hostSettings));
@@ -517,7 +518,7 @@ namespace PDT
                 // The file was deleted just above because OpenOrCreate does not truncate. Writing
                 // a shorter document over an existing file would leave the old file's trailing
                 // bytes after the new root element.
-                FileStream fileWriter = new FileStream(statePath, FileMode.OpenOrCreate, FileAccess.Write);
+                fileWriter = new FileStream(statePath, FileMode.OpenOrCreate, FileAccess.Write);
                 XmlWriterSettings writerSettings = new XmlWriterSettings()
                 {
                     Indent = true,
@@ -535,6 +536,12 @@ namespace PDT
                 ser = null;
             }
             catch (Exception) { foundSave = false; }
+            finally
+            {
+                // A failed save still releases the file.
+                if (fileWriter != null)
+                    fileWriter.Close();
+            }
             return foundSave;
         }
         
@@ -553,9 +560,10 @@ namespace PDT
         public static bool LoadState(out hostSettings newState, string statePath)
         {
             bool foundLoad = false;
+            FileStream fileReader = null;
             try
             {
-                FileStream fileReader = new FileStream(statePath, FileMode.Open, FileAccess.Read);
+                fileReader = new FileStream(statePath, FileMode.Open, FileAccess.Read);
                 XmlTextReader reader = new XmlTextReader(fileReader);
                 // DTDs are refused and no resolver is set, so loading never fetches external
                 // entities or other files.
@@ -570,6 +578,12 @@ namespace PDT
                 foundLoad = true;
             }
             catch (Exception) { newState = null; foundLoad = false; }
+            finally
+            {
+                // A failed load still releases the file.
+                if (fileReader != null)
+                    fileReader.Close();
+            }
             return foundLoad;
         }
     }
