@@ -1,4 +1,6 @@
 using System;
+using System.Runtime.Serialization;
+using Microsoft.Office.Interop.Excel;
 using Xunit;
 
 namespace PDT.Tests
@@ -45,6 +47,24 @@ namespace PDT.Tests
             Assert.Equal("ba", clsExcel.IncrementLetter("az"));
             Assert.Equal("aaa", clsExcel.IncrementLetter("zz"));
             Assert.Equal("a", clsExcel.IncrementLetter(null));
+        }
+
+        [Fact]
+        public void WriteNamedRangeValueFillsEmptyNamedCells()
+        {
+            // The constructor reports errors in a WPF message box, which Mono lacks, so the
+            // workbook is handed in as the constructor would have opened it.
+            clsExcel excel = (clsExcel)FormatterServices.GetUninitializedObject(typeof(clsExcel));
+            Workbook book = new Application().Workbooks.Add(1);
+            typeof(clsExcel).GetField("m_workBook").SetValue(excel, book);
+            Worksheet sheet = (Worksheet)book.Worksheets[1];
+            book.Names.Add("Vout", sheet["B2", Type.Missing]);
+            sheet.Names.Add("Iout", sheet["C3", Type.Missing]);
+
+            Assert.Equal(enumScriptErrorCodes.PDX_SCRIPT_SUCCESS, excel.WriteNamedRangeValue(1, "Vout", "1.05"));
+            Assert.Equal(enumScriptErrorCodes.PDX_SCRIPT_SUCCESS, excel.WriteNamedRangeValue(1, "Iout", "2.5"));
+            Assert.Equal("1.05", excel.ReadCellValue(1, "B2"));
+            Assert.Equal("2.5", excel.ReadCellValue(1, "C3"));
         }
     }
 }

@@ -170,9 +170,8 @@ namespace PDT
         /// <returns>enumScriptErrorCodes</returns>
         public enumScriptErrorCodes ReadNamedRangeValue(int sheetIndex, string sRange, out string sRValue)
         {
-            // Names are looked up at workbook level first. The sheet-level names are tried only
-            // when that lookup threw. If the workbook has no names at all, the result is success
-            // with an empty string, and no sheet lookup happens.
+            // Names are looked up at workbook level first. The sheet-level names are tried when
+            // that lookup threw or the workbook has no names at all.
             enumScriptErrorCodes bRV = enumScriptErrorCodes.PDX_SCRIPT_SUCCESS;
 
             sRValue = "";
@@ -194,6 +193,10 @@ namespace PDT
                             // not found.
                             sRValue = m_workBook.Names.Item(sRange, Type.Missing, Type.Missing).RefersToRange.Value[Type.Missing].ToString();
                         }
+                        else
+                        {
+                            bRV = enumScriptErrorCodes.PDX_ERR_NAMEDRANGE_NOT_FOUND;
+                        }
                     }
                     catch (Exception)
                     {
@@ -212,6 +215,7 @@ namespace PDT
                     catch (Exception)
                     {
                         bRV = enumScriptErrorCodes.PDX_ERR_WORKSHEET_NOT_FOUND;
+                        m_workSheet = null;
                     }
 
                     if (m_workSheet != null)
@@ -259,11 +263,11 @@ namespace PDT
                     try
                     {
                         // This read only probes whether the workbook-level name exists. The value
-                        // read here is discarded, and a throw here switches to the sheet-level
-                        // path.
+                        // read here is discarded, so an empty cell passes, and a throw here
+                        // switches to the sheet-level path.
                         if (m_workBook.Names.Count > 0)
                         {
-                            string s = m_workBook.Names.Item(sRange, Type.Missing, Type.Missing).RefersToRange.Value[Type.Missing].ToString();
+                            object s = m_workBook.Names.Item(sRange, Type.Missing, Type.Missing).RefersToRange.Value[Type.Missing];
                         }
                     }
                     catch (Exception)
@@ -288,6 +292,7 @@ namespace PDT
                     catch (Exception)
                     {
                         bRV = enumScriptErrorCodes.PDX_ERR_WORKSHEET_NOT_FOUND;
+                        m_workSheet = null;
                     }
 
                     if (m_workSheet != null)
@@ -296,7 +301,7 @@ namespace PDT
                         {
                             if (m_workSheet.Names.Count > 0)
                             {
-                                string s = m_workSheet.Names.Item(sRange, Type.Missing, Type.Missing).RefersToRange.Value[Type.Missing].ToString();
+                                object s = m_workSheet.Names.Item(sRange, Type.Missing, Type.Missing).RefersToRange.Value[Type.Missing];
                                 // This tests the value being written, not the one read, so an
                                 // empty sRValue leaves the code at not found and nothing is
                                 // written.
@@ -388,8 +393,8 @@ namespace PDT
         /// Starts a visible Excel instance and opens ExcelFileName, or adds a new workbook when the
         /// file is absent and bCreate is true. When the file is absent and bCreate is false, Excel
         /// is closed and m_workBook stays null, so the named-range methods then return
-        /// PDX_ERR_WORKBOOK_NOT_FOUND. Any exception is shown in a message box and leaves
-        /// m_excelApp null.
+        /// PDX_ERR_WORKBOOK_NOT_FOUND. Any exception is shown in a message box, then Excel is
+        /// closed and m_excelApp left null.
         /// </summary>
         public clsExcel(String ExcelFileName, bool bCreate)
         {
@@ -465,6 +470,7 @@ namespace PDT
             catch (Exception e)
             {
                 MessageBox.Show(e.Message, "Error in clsExcel(string)", MessageBoxButton.OK, MessageBoxImage.Hand);
+                Close();
                 m_excelApp = null;
             }
         } // End CTOR
@@ -643,6 +649,10 @@ namespace PDT
                         if (m_workBook.Names.Count > 0)
                         {
                             cr = (Range) m_workBook.Names.Item(namedRange, Type.Missing, Type.Missing).RefersToRange;
+                        }
+                        else
+                        {
+                            bRV = enumScriptErrorCodes.PDX_ERR_NAMEDRANGE_NOT_FOUND;
                         }
                     }
                     catch (Exception)

@@ -1,5 +1,6 @@
 // Stand-in for Excel's interop assembly and for Excel itself, which can't run here. It keeps
-// workbooks in memory and reads no spreadsheet file; only the members that clsExcel calls exist.
+// workbooks in memory and reads no spreadsheet file; only the members that clsExcel calls exist,
+// and Names.Add, with which the tests name cells.
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -144,10 +145,19 @@ namespace Microsoft.Office.Interop.Excel
             }
             return name;
         }
+
+        /// <summary>
+        /// Names the range RefersTo, as a workbook's author does in Excel.
+        /// </summary>
+        public Name Add(object Name, object RefersTo)
+        {
+            m_names[(string)Name] = new Name { RefersToRange = (Range)RefersTo };
+            return m_names[(string)Name];
+        }
     }
 
     public class Name
     {
-        public Range RefersToRange { get; private set; }
+        public Range RefersToRange { get; internal set; }
     }
 }
