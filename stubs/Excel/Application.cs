@@ -151,8 +151,9 @@ namespace Microsoft.Office.Interop.Excel
         /// </summary>
         public Name Add(object Name, object RefersTo)
         {
-            m_names[(string)Name] = new Name { RefersToRange = (Range)RefersTo };
-            return m_names[(string)Name];
+            Name name = new Name { RefersToRange = (Range)RefersTo };
+            m_names[(string)Name] = name;
+            return name;
         }
     }
 
