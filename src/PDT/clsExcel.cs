@@ -453,7 +453,7 @@ namespace PDT
                     {
                         // The added workbook is taken as item 1 of the Workbooks collection.
                         m_excelApp.Workbooks.Add(1);
-                        m_workBook = (m_excelApp.Workbooks)[1];
+                        m_workBook = m_excelApp.Workbooks[1];
 
                         int iSheets = m_workBook.Worksheets.Count;
 
@@ -524,10 +524,10 @@ namespace PDT
             strChart += nChart.ToString();
 
             Shape shape = m_workSheet.Shapes.Item(strChart);
-            fLeft = (float)shape.Left;
-            fTop = (float)shape.Top;
-            fWidth = (float)shape.Width;
-            fHeight = (float)shape.Height;
+            fLeft = shape.Left;
+            fTop = shape.Top;
+            fWidth = shape.Width;
+            fHeight = shape.Height;
 
             shape = null;
 
@@ -535,10 +535,10 @@ namespace PDT
                 Microsoft.Office.Core.MsoTriState.msoCTrue, fLeft, fTop, fWidth, fHeight);
 
             shape = m_workSheet.Shapes.Item("Chart 10");
-            fLeft = (float)shape.Left;
-            fTop = (float)shape.Top;
-            fWidth = (float)shape.Width;
-            fHeight = (float)shape.Height;
+            fLeft = shape.Left;
+            fTop = shape.Top;
+            fWidth = shape.Width;
+            fHeight = shape.Height;
 
             shape = null;
 
@@ -561,10 +561,10 @@ namespace PDT
             strChart += iChartNum.ToString();
 
             Shape shape = m_workSheet.Shapes.Item(strChart);
-            fLeft = (float)shape.Left;
-            fTop = (float)shape.Top;
-            fWidth = (float)shape.Width;
-            fHeight = (float)shape.Height;
+            fLeft = shape.Left;
+            fTop = shape.Top;
+            fWidth = shape.Width;
+            fHeight = shape.Height;
 
             shape = null;
 
@@ -583,7 +583,7 @@ namespace PDT
 
             m_workSheet = (_Worksheet)m_workBook.Worksheets[sheetIndex];
 
-            Range cr = (Range) m_workSheet[Col_Row, Type.Missing];
+            Range cr = m_workSheet[Col_Row, Type.Missing];
 
             fLeft = (float) cr.Left;
             fTop = (float) cr.Top;
@@ -601,7 +601,7 @@ namespace PDT
 
             m_workSheet = (_Worksheet)m_workBook.Worksheets[sheetIndex];
 
-            Range cr = (Range)m_workSheet[Col_Row, Type.Missing];
+            Range cr = m_workSheet[Col_Row, Type.Missing];
 
             fLeft = (float)cr.Left;
             fTop = (float)cr.Top;
@@ -648,7 +648,7 @@ namespace PDT
                        
                         if (m_workBook.Names.Count > 0)
                         {
-                            cr = (Range) m_workBook.Names.Item(namedRange, Type.Missing, Type.Missing).RefersToRange;
+                            cr = m_workBook.Names.Item(namedRange, Type.Missing, Type.Missing).RefersToRange;
                         }
                         else
                         {
@@ -678,7 +678,7 @@ namespace PDT
                                 && (cr==null)
                                 )
                             {
-                                cr = (Range)m_workSheet.Names.Item(namedRange, Type.Missing, Type.Missing).RefersToRange;
+                                cr = m_workSheet.Names.Item(namedRange, Type.Missing, Type.Missing).RefersToRange;
                             }
                         }
                         catch (Exception)
@@ -777,7 +777,7 @@ namespace PDT
 
                 //chart source
 
-                Range cc = m_workSheet[c1, c2] as Range;
+                Range cc = m_workSheet[c1, c2];
 
                 xchart.SetSourceData(cc, Type.Missing);
 
@@ -797,14 +797,14 @@ namespace PDT
 
 
                 // XValues must be set on the first series after SetSourceData has created it.
-                Series oRange = xchart.SeriesCollection(1);
+                Series oSeries = xchart.SeriesCollection(1);
 
                 //time series range
                 c1 = (Range) m_workSheet.Cells[timeRow, timeCol];
                 c2 = (Range) m_workSheet.Cells[(timeRow+4095), timeCol];
                 cc = m_workSheet[c1,c2];
 
-                oRange.XValues = cc;
+                oSeries.XValues = cc;
 
                 // ChartWizard is used here only to set the chart title and the two axis titles.
                 // The other arguments are left as Missing.
@@ -818,7 +818,7 @@ namespace PDT
             }
         }
         /// <summary>
-        /// Performs a single incrementat the last letter of a string
+        /// Performs a single increment at the last letter of a string
         /// </summary>
         /// <param name="s">The original string</param>
         /// <returns>The string after increment</returns>
