@@ -477,23 +477,23 @@ namespace PDT
         /// </summary>
         public static int FindComboBoxIndex(ComboBox cmb, string value)
         {
-            bool foundIndex = false;
-            int foundValue = 0;
+            bool found = false;
+            int index = 0;
             try
             {
-                for (foundValue = 0; foundValue < cmb.Items.Count; foundValue++)
+                for (index = 0; index < cmb.Items.Count; index++)
                 {
-                    if ((string)cmb.Items[foundValue] == value)
+                    if ((string)cmb.Items[index] == value)
                     {
-                        foundIndex = true;
+                        found = true;
                         break;
                     }
                 }
             }
             catch (Exception) { }
 
-            if (foundIndex)
-                return foundValue;
+            if (found)
+                return index;
             else
                 return 0;
         }
@@ -505,7 +505,7 @@ namespace PDT
         /// </summary>
         public static bool SaveState(hostSettings newState, string statePath)
         {
-            bool foundSave = false;
+            bool saved = false;
             FileStream fileWriter = null;
             try
             {
@@ -529,20 +529,20 @@ namespace PDT
                 };
                 XmlWriter writer = XmlWriter.Create(fileWriter, writerSettings);
                 ser.Serialize(writer, newState);
-                foundSave = true;
+                saved = true;
                 writer.Close();
                 fileWriter.Close();
                 writer = null;
                 ser = null;
             }
-            catch (Exception) { foundSave = false; }
+            catch (Exception) { saved = false; }
             finally
             {
                 // A failed save still releases the file.
                 if (fileWriter != null)
                     fileWriter.Close();
             }
-            return foundSave;
+            return saved;
         }
         
         public static void LoadStateDefaults(out hostSettings newState)
@@ -559,7 +559,7 @@ namespace PDT
         /// </summary>
         public static bool LoadState(out hostSettings newState, string statePath)
         {
-            bool foundLoad = false;
+            bool loaded = false;
             FileStream fileReader = null;
             try
             {
@@ -575,16 +575,16 @@ namespace PDT
                 fileReader.Close();
                 reader = null;
                 ser = null;
-                foundLoad = true;
+                loaded = true;
             }
-            catch (Exception) { newState = null; foundLoad = false; }
+            catch (Exception) { newState = null; loaded = false; }
             finally
             {
                 // A failed load still releases the file.
                 if (fileReader != null)
                     fileReader.Close();
             }
-            return foundLoad;
+            return loaded;
         }
     }
 
