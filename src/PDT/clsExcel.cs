@@ -470,7 +470,9 @@ namespace PDT
             catch (Exception e)
             {
                 MessageBox.Show(e.Message, "Error in clsExcel(string)", MessageBoxButton.OK, MessageBoxImage.Hand);
-                Close();
+                // Excel may already be gone. A failed Close must not throw out of the constructor,
+                // which leaves m_excelApp null either way.
+                try { Close(); } catch (Exception) { }
                 m_excelApp = null;
             }
         } // End CTOR
